@@ -31,10 +31,9 @@ public class CatapultCtrl : MonoBehaviour {
     {
         if(max_collision<0)
             return;
-        // The factor 20*n*0.01 equals n/5, so the bar is full at 5 hits left and overshoots above
-        // that (15 gives 3x width).
-        healthBar.material.color = Color.Lerp(Color.red, Color.green, 20*max_collision*0.01f);      
-        healthBar.transform.localScale = new Vector3(healthScale.x * (20*max_collision*0.01f),healthScale.y,healthScale.z);
+        // The factor is the share left of the 15 starting hits: full width and green at 15, none at 0.
+        healthBar.material.color = Color.Lerp(Color.red, Color.green, max_collision/15f);      
+        healthBar.transform.localScale = new Vector3(healthScale.x * (max_collision/15f),healthScale.y,healthScale.z);
     }
 
     public void DestroyObject()

@@ -80,10 +80,10 @@ namespace UnityEngine
     /// <summary>No controller asset: the triggers are kept, and the host sets the current state.</summary>
     public class Animator : Behaviour
     {
-        HashSet<string> triggers = new HashSet<string>();
+        internal HashSet<string> triggers = new HashSet<string>();
         List<string> setSinceShown = new List<string>();
-        Dictionary<string, float> floats = new Dictionary<string, float>();
-        Dictionary<int, float> layerWeights = new Dictionary<int, float>();
+        internal Dictionary<string, float> floats = new Dictionary<string, float>();
+        internal Dictionary<int, float> layerWeights = new Dictionary<int, float>();
 
         /// <summary>Host side: the layer names of the controller, and the current state on layer 0.</summary>
         public List<string> layers = new List<string>();

@@ -161,12 +161,17 @@ namespace UnityEngine
                 for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 {
                     const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-                    var members = t.GetFields(flags).Where(f => !f.Name.Contains('<') && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    bool stub = t.Assembly == typeof(Host).Assembly;
+                    var members = t.GetFields(flags).Where(f => (f.IsPublic || !stub) && !f.Name.Contains('<') && !typeof(Delegate).IsAssignableFrom(f.FieldType))
                         .Select(f => (f.Name, f.GetValue(c)))
                         .Concat(t.GetProperties(flags).Where(p => p.GetMethod != null && p.GetMethod.IsPublic && p.GetIndexParameters().Length == 0).Select(p => (p.Name, p.GetValue(c))));
                     foreach (var (name, value) in members) parts.Add(name + " " + Format(value));
                 }
-                if (c is Animator a) parts.Add("set since last shown " + Format(a.TakeSetSinceShown()));
+                if (c is Animator a)
+                {
+                    parts.Add("triggers " + Format(a.triggers) + ", floats " + Format(a.floats) + ", layer weights " + Format(a.layerWeights));
+                    parts.Add("set since last shown " + Format(a.TakeSetSinceShown()));
+                }
                 lines.Add("  " + c.GetType().Name + ": " + string.Join(", ", parts));
             }
             return string.Join(Environment.NewLine, lines);
