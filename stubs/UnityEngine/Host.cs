@@ -57,6 +57,12 @@ namespace UnityEngine
             return GameObject.Find(name) ?? Engine.scene.FirstOrDefault(g => g.name == name && !g.destroyed);
         }
 
+        /// <summary>Every active object of the scene with that name.</summary>
+        public static List<GameObject> FindAll(string name)
+        {
+            return Engine.scene.Where(g => g.name == name && !g.destroyed && g.activeInHierarchy).ToList();
+        }
+
         /// <summary>a and b start touching; null when they do, else why not.</summary>
         public static string Touch(GameObject a, GameObject b) { return Contact(a, b, "OnTriggerEnter2D"); }
         public static string Leave(GameObject a, GameObject b) { return Contact(a, b, "OnTriggerExit2D"); }
