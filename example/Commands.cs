@@ -19,10 +19,10 @@ public static class Commands
     /// <summary>Runs one line; false once the line was quit.</summary>
     public static bool Run(string line, TextWriter output)
     {
-        List<string> w = Words(line);
-        if (w.Count == 0 || w[0].StartsWith("#")) return true;
         try
         {
+            List<string> w = Words(line);
+            if (w.Count == 0 || w[0].StartsWith("#")) return true;
             switch (w[0])
             {
                 case "load":

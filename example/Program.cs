@@ -10,14 +10,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            try
-            {
-                if (!Commands.Run(line, Console.Out)) return;
-            }
-            catch (FormatException e)
-            {
-                Console.WriteLine("? " + e.Message);
-            }
+            if (!Commands.Run(line, Console.Out)) return;
         }
         Host.Quit();
     }

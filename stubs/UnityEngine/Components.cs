@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     /// <summary>Holds its velocity; nothing integrates it.</summary>
     public class Rigidbody2D : Component

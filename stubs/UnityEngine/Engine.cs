@@ -34,7 +34,7 @@ namespace UnityEngine
         internal static MethodInfo FindMethod(Type type, string name)
         {
             if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
-            for (Type t = type; t != null && t.Assembly != typeof(Engine).Assembly || t == typeof(iTween) || t == typeof(iTweenPath); t = t.BaseType)
+            for (Type t = type; t != null && !(t.Namespace ?? "").StartsWith("UnityEngine"); t = t.BaseType)
             {
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(m => m.Name == name);
                 if (found != null) break;

@@ -137,7 +137,7 @@ namespace UnityEngine
         public static void Quit() { Engine.Quit(); }
 
         /// <summary>Tears the scene down and starts the clock, input, prefs and errors afresh.</summary>
-        public static void Reset(int seed = 1)
+        public static void Reset()
         {
             Engine.TearDown();
             Engine.errors.Clear();
@@ -149,7 +149,7 @@ namespace UnityEngine
             Input.up.Clear();
             PlayerPrefs.Clear();
             Resources.loaded.Clear();
-            Random.source = new System.Random(seed);
+            Random.source = new System.Random(1);
         }
 
         /// <summary>The object (active flag, layer, position) and each component's fields, as a debug inspector lists them.</summary>

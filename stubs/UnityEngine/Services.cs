@@ -13,7 +13,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode { None, Space, Escape, E, W, LeftArrow, RightArrow, Mouse0, Mouse1 }
+    public enum KeyCode { Space, Escape, E, W, LeftArrow, RightArrow, Mouse0, Mouse1 }
 
     public static class Input
     {
