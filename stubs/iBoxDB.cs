@@ -73,20 +73,16 @@ namespace iBoxDB.LocalServer
 
             internal AutoBox(DB db) { this.db = db; }
 
-            public bool Insert(string table, object row)
-            {
-                string key = db.KeyOf(table, row);
-                if (db.Rows(table).ContainsKey(key)) return false;
-                db.Rows(table)[key] = JsonSerializer.SerializeToNode(row, row.GetType(), options);
-                db.Save();
-                return true;
-            }
+            public bool Insert(string table, object row) { return Write(table, row, false); }
+            public bool Update(string table, object row) { return Write(table, row, true); }
 
-            public bool Update(string table, object row)
+            /// <summary>Stores the row when its key is present exactly when it should be.</summary>
+            bool Write(string table, object row, bool existing)
             {
                 string key = db.KeyOf(table, row);
-                if (!db.Rows(table).ContainsKey(key)) return false;
-                db.Rows(table)[key] = JsonSerializer.SerializeToNode(row, row.GetType(), options);
+                Dictionary<string, JsonNode> rows = db.Rows(table);
+                if (rows.ContainsKey(key) != existing) return false;
+                rows[key] = JsonSerializer.SerializeToNode(row, row.GetType(), options);
                 db.Save();
                 return true;
             }

@@ -108,13 +108,15 @@ namespace UnityEngine
             }
         }
 
+        static void WakeAll(GameObject go)
+        {
+            foreach (Component c in go.components.ToArray()) Wake(c);
+        }
+
         internal static void Activate(GameObject go)
         {
             if (go.template || building) return;
-            foreach (GameObject g in WithChildren(go).Where(g => g.activeInHierarchy).ToList())
-            {
-                foreach (Component c in g.components.ToArray()) Wake(c);
-            }
+            foreach (GameObject g in WithChildren(go).Where(g => g.activeInHierarchy).ToList()) WakeAll(g);
         }
 
         internal static void Deactivate(GameObject go)
@@ -150,10 +152,7 @@ namespace UnityEngine
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             foreach (Component c in original.components.Skip(1).ToArray()) c.CloneFor(clone);
-            if (clone.activeInHierarchy)
-            {
-                foreach (Component c in clone.components.ToArray()) Wake(c);
-            }
+            if (clone.activeInHierarchy) WakeAll(clone);
             return clone;
         }
 
@@ -177,30 +176,32 @@ namespace UnityEngine
             else if (!pendingDestroys.Contains(obj)) pendingDestroys.Add(obj);
         }
 
+        static void Finish(Component c)
+        {
+            Disable(c);
+            if (c.awoken) Send(c, "OnDestroy");
+            c.destroyed = true;
+        }
+
         static void DestroyNow(Object obj)
         {
             if (obj.destroyed) return;
             if (obj is Component c)
             {
-                Disable(c);
-                if (c.awoken) Send(c, "OnDestroy");
-                c.destroyed = true;
+                Finish(c);
                 c.gameObject.components.Remove(c);
-                return;
             }
-            GameObject go = (GameObject)obj;
-            foreach (GameObject g in WithChildren(go).ToList())
+            else
             {
-                foreach (Component comp in g.components.ToArray())
+                GameObject go = (GameObject)obj;
+                foreach (GameObject g in WithChildren(go).ToList())
                 {
-                    Disable(comp);
-                    if (comp.awoken) Send(comp, "OnDestroy");
-                    comp.destroyed = true;
+                    foreach (Component comp in g.components.ToArray()) Finish(comp);
+                    g.destroyed = true;
+                    scene.Remove(g);
                 }
-                g.destroyed = true;
-                scene.Remove(g);
+                go.transform.parent?.children.Remove(go.transform);
             }
-            go.transform.parent?.children.Remove(go.transform);
             timers.RemoveAll(x => x.target.destroyed);
             routines.RemoveAll(x => x.owner.destroyed);
         }
@@ -253,10 +254,7 @@ namespace UnityEngine
             }
             foreach (GameObject go in scene.ToList())
             {
-                if (!go.destroyed && go.activeInHierarchy)
-                {
-                    foreach (Component c in go.components.ToArray()) Wake(c);
-                }
+                if (!go.destroyed && go.activeInHierarchy) WakeAll(go);
             }
         }
 

@@ -70,13 +70,12 @@ namespace UnityEngine
 
         static string Contact(GameObject a, GameObject b, string message)
         {
-            foreach (GameObject g in new[] { a, b })
+            Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
+            foreach (var (g, c) in new[] { (a, ca), (b, cb) })
             {
-                Collider2D c = g.GetComponent<Collider2D>();
                 if (!g.activeInHierarchy) return g.name + " is not active";
                 if (c == null || !c.enabled) return g.name + " has no enabled Collider2D";
             }
-            Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
             bool collision = message == "OnCollisionEnter2D";
             foreach (Component c in a.components.ToArray()) Engine.Send(c, message, collision ? new Collision2D { gameObject = b } : (object)cb);
             foreach (Component c in b.components.ToArray()) Engine.Send(c, message, collision ? new Collision2D { gameObject = a } : (object)ca);
