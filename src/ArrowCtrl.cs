@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Enemy arrow that is removed on touching the shield, the player or any object whose name contains
-/// "gound".
+/// "ground".
 /// </summary>
 public class ArrowCtrl : MonoBehaviour {
 
@@ -26,7 +26,7 @@ public class ArrowCtrl : MonoBehaviour {
         {
             Destroy(gameObject);
         }
-        if (other.name.Contains("gound"))
+        if (other.name.Contains("ground"))
         {
             Destroy(gameObject);
         }

@@ -424,6 +424,7 @@ public class CanvasCtrl : InternalTriggerCtrl
         CanvasDisable(HelpGameCanvasPC);
         CanvasDisable(HelpGameCanvas);
         CanvasDisable(SettingGameCanvas);
+        CanvasDisable(NoControlGameCanvas);
         timerCtrl.SetEnableTimer(false);
         canvasRun = false;
         canvasInit = false;

@@ -21,6 +21,9 @@ public class LevelCtrl : InternalTriggerCtrl
             case "AttackPlayerBtn":
                 AttackPlayerBtn();
                 break;
+            case "JumpPlayerBtn":
+                JumpPlayerBtn();
+                break;
             case "GameEnd":
                 GameEnd();
                 break;
@@ -87,6 +90,10 @@ public class LevelCtrl : InternalTriggerCtrl
 
     private void AttackPlayerBtn(){
         EventManager.TriggerEvent("StartAnimationAttack", null, "InternalTriggerCtrl");
+    }
+
+    private void JumpPlayerBtn(){
+        EventManager.TriggerEvent("StartAnimationJumpHole", null, "InternalTriggerCtrl");
     }
 
     private void ShieldStartPlayerBtn(){

@@ -112,8 +112,7 @@ public class MassCtrl : InternalTriggerBasePersonas
         {
             myAnimator.SetTrigger( "mass_kill" );
             CreateCoin();
-            // Unlike the weapon kills, alive is not cleared here, so later triggers are still
-            // handled.
+            alive = false;
             this.gameObject.layer = 12;
         }
         else

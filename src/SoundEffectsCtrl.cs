@@ -61,12 +61,6 @@ public class SoundEffectsCtrl : MonoBehaviour
             // object lives.
             InvokeRepeating("EagleSoundTimer", 5.0f, 30.0f);
         }
-
-        // The source volume also takes the stored level, so PlayOneShot scales on top of it.
-        if (source != null)
-        {
-            source.volume = Database.instance.DbGet_SoundEffectEnable("map");
-        }
     }
 
     void EagleSoundTimer()
