@@ -66,9 +66,13 @@ public static class Scenes
         return go;
     }
 
-    static GameObject Projectile(string path, float speed)
+    /// <summary>A thrown player weapon: Axe2Ctrl moves it along its up axis, turned to the player's forward (+x).</summary>
+    static void Projectile(GameObject go, float speed)
     {
-        return Prefab(path, go => { Axe2Ctrl a = go.AddComponent<Axe2Ctrl>(); a.speed = speed; a.lifeTime = 3f; });
+        go.transform.rotation = Quaternion.Euler(0, 0, -90);
+        Axe2Ctrl a = go.AddComponent<Axe2Ctrl>();
+        a.speed = speed;
+        a.lifeTime = 3f;
     }
 
     static GameObject Thrown(string path, Vector2 shoot, Action<GameObject> more = null)
@@ -88,13 +92,11 @@ public static class Scenes
         {
             go.AddComponent<Animator>();
             go.AddComponent<AxeCtrl>();
-            Axe2Ctrl a = go.AddComponent<Axe2Ctrl>();
-            a.speed = 10f;
-            a.lifeTime = 3f;
+            Projectile(go, 10f);
         });
-        Projectile("prefabs/pike", 10f);
-        Projectile("prefabs/Pickaxe_Player", 10f);
-        Projectile("prefabs/Crossbow_Player", 15f);
+        Prefab("prefabs/pike", go => Projectile(go, 10f));
+        Prefab("prefabs/Pickaxe_Player", go => Projectile(go, 10f));
+        Prefab("prefabs/Crossbow_Player", go => Projectile(go, 15f));
         foreach (string mult in new[] { "MultAxe", "MultSword", "MultCrossbow", "MultPickaxe", "MultPike" })
         {
             Prefab("prefabs/" + mult, go => go.AddComponent<WeaponSpecialCtrl>());
@@ -252,7 +254,9 @@ public static class Scenes
         else Enemies();
         Bosses();
         GameObject river = Obj("RiverSound");
-        river.AddComponent<AudioSource>().clip = Clip("River");
+        AudioSource riverSource = river.AddComponent<AudioSource>();
+        riverSource.clip = Clip("River");
+        riverSource.playOnAwake = false;
         SoundLoopCtrl loop = river.AddComponent<SoundLoopCtrl>();
         loop.StartEvent = "InternalBoatStart";
         loop.StopEvent = "InternalBoatEnd";

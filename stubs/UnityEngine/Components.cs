@@ -127,12 +127,28 @@ namespace UnityEngine
         public float length { get { return 30f; } }
     }
 
-    /// <summary>Plays nothing: keeps its clip, whether it plays, and the last one-shot and its volume scale.</summary>
+    /// <summary>
+    /// Plays nothing: keeps its clip, whether it plays, its play time (advanced by the engine's
+    /// frames, wrapping at the clip's length), and the last one-shot and its volume scale.
+    /// </summary>
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
+        AudioClip current;
+
+        /// <summary>Another clip starts at 0.</summary>
+        public AudioClip clip
+        {
+            get { return current; }
+            set
+            {
+                if (value != current) time = 0;
+                current = value;
+            }
+        }
+
         public float volume { get; set; } = 1f;
         public float time { get; set; }
+        public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
         public AudioClip lastOneShot { get; private set; }
         public float lastOneShotVolume { get; private set; }
@@ -145,6 +161,12 @@ namespace UnityEngine
         {
             isPlaying = false;
             time = 0;
+        }
+
+        /// <summary>One frame of play: a playing source's time advances and wraps at its clip's length.</summary>
+        internal void Advance(float seconds)
+        {
+            if (isPlaying && current != null) time = (time + seconds) % current.length;
         }
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
@@ -166,8 +188,8 @@ namespace UnityEngine
 
     public class SpriteRenderer : Component
     {
-        public Color color { get; set; } = Color.white;
-        public Material material { get; set; } = new Material(Color.white);
+        public Color color { get; set; } = new Color(1, 1, 1, 1);
+        public Material material { get; set; } = new Material(new Color(1, 1, 1, 1));
 
         internal override void Renew() { material = new Material(material.color); }
     }

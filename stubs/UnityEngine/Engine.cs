@@ -90,6 +90,7 @@ namespace UnityEngine
             {
                 c.awoken = true;
                 Send(c, "Awake");
+                if (c is AudioSource s && s.playOnAwake && s.clip != null) s.Play();
             }
             if (c is Behaviour b && b.enabled && !c.onEnabled && !c.destroyed)
             {
@@ -283,6 +284,7 @@ namespace UnityEngine
             try
             {
                 time += FrameTime * Time.timeScale;
+                foreach (AudioSource s in scene.ToList().SelectMany(g => g.components.OfType<AudioSource>().ToList())) s.Advance(FrameTime);
                 foreach (Component c in pendingStart.ToList())
                 {
                     if (c.destroyed) { pendingStart.Remove(c); continue; }

@@ -98,24 +98,24 @@ namespace UnityEngine
             return called ? null : "no method " + method + " on " + target.name;
         }
 
-        /// <summary>Sets a field or property of the first component that has one of that name.</summary>
+        /// <summary>
+        /// Sets an inspector value of the first component that has one of that name: a public field
+        /// of the game's components or a public settable property of the stand-in's.
+        /// </summary>
         public static string Set(GameObject target, string member, string value)
         {
             foreach (Component c in target.components)
             {
-                for (Type t = c.GetType(); t != null && t != typeof(Object); t = t.BaseType)
-                {
-                    const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-                    FieldInfo f = t.GetField(member, flags);
-                    PropertyInfo p = f == null ? t.GetProperty(member, flags) : null;
-                    if (f == null && (p == null || !p.CanWrite)) continue;
-                    object v = Parse(value, f?.FieldType ?? p.PropertyType);
-                    if (f != null) f.SetValue(c, v);
-                    else p.SetValue(c, v);
-                    return null;
-                }
+                FieldInfo f = c.GetType().GetField(member, BindingFlags.Instance | BindingFlags.Public);
+                if (f != null && f.DeclaringType.Assembly == typeof(Host).Assembly) f = null;
+                PropertyInfo p = f == null ? c.GetType().GetProperty(member, BindingFlags.Instance | BindingFlags.Public) : null;
+                if (f == null && p?.SetMethod?.IsPublic != true) continue;
+                object v = Parse(value, f?.FieldType ?? p.PropertyType);
+                if (f != null) f.SetValue(c, v);
+                else p.SetValue(c, v);
+                return null;
             }
-            return "no field " + member + " on " + target.name;
+            return "no inspector value " + member + " on " + target.name;
         }
 
         static object Parse(string value, Type type)

@@ -30,14 +30,13 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        public float minValue { get; set; } = 0f;
-        public float maxValue { get; set; } = 1f;
         public float value { get; set; }
 
+        /// <summary>The range is 0..1, so the normalized value is the value itself.</summary>
         public float normalizedValue
         {
-            get { return maxValue == minValue ? 0 : (value - minValue) / (maxValue - minValue); }
-            set { this.value = minValue + System.Math.Clamp(value, 0f, 1f) * (maxValue - minValue); }
+            get { return value; }
+            set { this.value = System.Math.Clamp(value, 0f, 1f); }
         }
     }
 

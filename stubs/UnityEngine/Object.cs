@@ -104,7 +104,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+        public override string name { get { return gameObject.name; } }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
         internal Component CloneFor(GameObject owner)
@@ -126,8 +126,8 @@ namespace UnityEngine
         Vector3 local;
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
-        public Quaternion rotation { get; set; } = Quaternion.identity;
-        public Vector3 localScale { get; set; } = Vector3.one;
+        public Quaternion rotation { get; set; }
+        public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
 
         public Vector3 position
         {
@@ -148,7 +148,14 @@ namespace UnityEngine
             }
         }
 
-        public void Translate(Vector3 translation) { position = position + translation; }
+        /// <summary>Moves in the object's own frame: the step is turned by the rotation about z.</summary>
+        public void Translate(Vector3 translation)
+        {
+            double a = rotation.z * Math.PI / 180;
+            float x = (float)(translation.x * Math.Cos(a) - translation.y * Math.Sin(a));
+            float y = (float)(translation.x * Math.Sin(a) + translation.y * Math.Cos(a));
+            position = position + new Vector3(x, y, translation.z);
+        }
     }
 
     public class Behaviour : Component

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get { return (float)Engine.time; } }
         public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
         public static float timeScale { get; set; } = 1f;
     }

@@ -26,7 +26,6 @@ namespace UnityEngine
         public Vector3(float x, float y) : this(x, y, 0) { }
 
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
@@ -34,12 +33,11 @@ namespace UnityEngine
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
     }
 
-    /// <summary>Held as its Euler angles: nothing here turns vectors.</summary>
+    /// <summary>Held as its Euler angles (the default is no rotation); Transform.Translate turns a step by z.</summary>
     public struct Quaternion
     {
         public float x, y, z;
 
-        public static Quaternion identity { get { return new Quaternion(); } }
         public static Quaternion Euler(float x, float y, float z) { return new Quaternion { x = x, y = y, z = z }; }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "euler({0:0.#}, {1:0.#}, {2:0.#})", x, y, z); }
     }
@@ -52,7 +50,6 @@ namespace UnityEngine
 
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color green { get { return new Color(0, 1, 0, 1); } }
-        public static Color white { get { return new Color(1, 1, 1, 1); } }
 
         public static Color Lerp(Color a, Color b, float t)
         {
