@@ -144,6 +144,18 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void ClassicMassKilledBySpecialPowerStaysDead()
+    {
+        Play("classic");
+        Touch("Mass", "special_colider");
+        Touch("Mass", "special_colider");
+        Host.Frame();
+        Assert.Equal(1, Count("coin(Clone)"));
+        Touch("Mass", "PT2.1");
+        Assert.False(Trigger("Mass", "mass_attack"));
+    }
+
+    [Fact]
     public void ClassicKnightRunsFromPT0UntilGameEndAndJumpsOnlyOnTheGround()
     {
         Play("classic");
@@ -176,11 +188,19 @@ public class EnemyTests : GameTest
         Host.Frame();
         Assert.Null(O("arrow(Clone)"));
         Host.Up(KeyCode.LeftArrow);
+        foreach (string ground in new[] { "ground", "ground1 (15)" })
+        {
+            Call("Archer", "CreateArrow");
+            Touch("arrow(Clone)", ground);
+            Host.Frame();
+            Assert.Null(O("arrow(Clone)"));
+        }
 
         Host.Key(KeyCode.RightArrow);
-        float y = O("axe(Clone)").transform.position.y;
+        Vector3 thrown = O("axe(Clone)").transform.position;
         Host.Run(0.5f);
-        Assert.Equal(y + 5, O("axe(Clone)").transform.position.y, 1);
+        Assert.Equal(thrown.x + 5, O("axe(Clone)").transform.position.x, 1);
+        Assert.Equal(thrown.y, O("axe(Clone)").transform.position.y, 3);
         Touch("axe(Clone)", "Player");
         Assert.False(Trigger("axe(Clone)", "set_idle"));
         Touch("axe(Clone)", "ground");

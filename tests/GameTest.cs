@@ -5,6 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// Each test plays the example's scenes over a fresh save folder, as the commands do, and fails
 /// when a script logged or threw an error.
@@ -22,9 +24,10 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        string errors = string.Join("\n", Host.Errors);
         Host.Reset();
         if (Directory.Exists(folder)) Directory.Delete(folder, true);
-        Assert.Empty(Host.Errors);
+        Assert.Equal("", errors);
     }
 
     /// <summary>Builds the scene and runs its first frame, where every Start runs.</summary>

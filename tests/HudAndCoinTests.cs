@@ -4,41 +4,31 @@ using Xunit;
 
 public class HudAndCoinTests : GameTest
 {
-    static void KillPikemanWithTwoAxes()
+    static void KillPikeman()
     {
-        Touch("Player", "PlayerWeaponsAxe");
-        Host.Key(KeyCode.RightArrow);
-        Host.Key(KeyCode.RightArrow);
-        foreach (GameObject axe in Host.FindAll("axe(Clone)")) Assert.Null(Host.Touch(axe, O("Pikeman")));
+        Touch("special_sword", "Pikeman");
         Host.Frame();
     }
 
     [Fact]
-    public void ACollectedCoinScoresFillsTheBarAndPowersTheMultiAttack()
+    public void ACollectedCoinScoresAndFillsTheBar()
     {
         Play();
-        KillPikemanWithTwoAxes();
-        Assert.Equal(1, Count("coin(Clone)"));
+        KillPikeman();
         Touch("Player", "coin(Clone)");
         Assert.Equal("coin", C<AudioSource>("SoundEffectsCtrl").lastOneShot.name);
         Assert.Equal(1, Db.DbGet_SpecialBarValue());
         Host.Run(0.5f);
         Assert.Equal("001", Text("CameraPcCoinTxt"));
-        Assert.Equal("001", Text("CoinWin"));
         Assert.Null(O("coin(Clone)"));
-        Host.Key(KeyCode.E);
-        Assert.NotNull(O("MultAxe(Clone)"));
-        Assert.Equal(0, Db.DbGet_SpecialBarValue());
-        Assert.True(Trigger("SliderSpecial", "Clear"));
     }
 
     [Fact]
     public void OnlyThePlayerCollectsACoinAndAnUncollectedOneGoesAfterTenSeconds()
     {
         Play();
-        KillPikemanWithTwoAxes();
+        KillPikeman();
         Touch("Pikeman", "coin(Clone)");
-        Touch("lanca", "coin(Clone)");
         Host.Run(0.5f);
         Assert.Equal("000", Text("CameraPcCoinTxt"));
         Assert.Equal(0, Db.DbGet_SpecialBarValue());

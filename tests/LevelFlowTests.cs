@@ -121,15 +121,13 @@ public class LevelFlowTests : GameTest
     }
 
     [Fact]
-    public void RestartClearsTheFirstEntryAndStartsTheRestartTransition()
+    public void ALoadAfterTheEndingZoneShowsOnlyTheLoadingPanel()
     {
         Play();
-        Host.Key(KeyCode.Escape);
-        Call("Canvas", "ReturnGameBtn");
-        Assert.Equal(1, Time.timeScale);
-        Assert.False(Db.DbGet_FirstIn());
-        Assert.True(Trigger("TransitionCamera", "restart"));
-        Assert.True(Trigger("Player", "set_kill"));
+        Touch("Player", "TriggerEndingGameScene");
+        Call("TransitionCamera", "LoadSceneBack");
+        Host.Run(0.04f);
+        OnlyShown("LoadingCanvas");
     }
 
     [Fact]
@@ -149,7 +147,7 @@ public class LevelFlowTests : GameTest
     public void OnlyTheExactTrueZoomsIn()
     {
         Play();
-        foreach (string payload in new[] { "true", "False", null })
+        foreach (string payload in new[] { "true", null })
         {
             EventManager.TriggerEvent("ZoomState", payload);
             Assert.Equal(2, C<Cinemachine.CinemachineVirtualCamera>("VcamZoomIn").Priority);

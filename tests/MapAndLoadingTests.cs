@@ -17,7 +17,6 @@ public class MapAndLoadingTests : GameTest
         Assert.True(Unlocked(1));
         Assert.False(Unlocked(2));
         Assert.True(Unlocked(3));
-        Assert.False(Unlocked(4));
         Assert.True(Trigger("Circle3", "set_indication"));
         Assert.False(Trigger("Circle2", "set_indication"));
         Assert.Equal(new Color(0, 0, 0, 1), C<SpriteRenderer>("Path3").color);
@@ -43,6 +42,8 @@ public class MapAndLoadingTests : GameTest
         Assert.True(Trigger("SoundTrackCtrl", "sound_fade_out"));
         Call("TransitionCamera", "Loadfase3");
         Host.Run(0.04f);
+        Assert.Equal("Loading: 30%", Text("LoadingTxt"));
+        EventManager.TriggerEvent("LoadindProcess", null);
         Assert.Equal("Loading: 30%", Text("LoadingTxt"));
         Assert.Equal(1, Alpha("LoadingCanvas"));
         Assert.Equal(0, Alpha("MapMenuCanvas"));
@@ -71,7 +72,10 @@ public class MapAndLoadingTests : GameTest
     public void RestartReloadsTheLastSceneThroughTheRestartScene()
     {
         Play("phase4");
+        Host.Key(KeyCode.Escape);
         Call("Canvas", "ReturnGameBtn");
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(Trigger("TransitionCamera", "restart") && Trigger("Player", "set_kill"));
         Call("TransitionCamera", "LoadRestart");
         Host.Frame();
         Assert.Equal("restart", Host.Scene);

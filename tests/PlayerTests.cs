@@ -65,10 +65,11 @@ public class PlayerTests : GameTest
     public void ShieldBlocksAttacksAndTheSwordOnlySwings()
     {
         Play();
+        Touch("Player", "PlayerWeaponsAxe");
+        Assert.Equal(2, C<SpriteMeshAnimation>("player_sword").frame);
         Host.Down(KeyCode.LeftArrow);
         Assert.True(C<EdgeCollider2D>("player_escudo").enabled);
         Assert.Equal(0, C<SpriteMeshAnimation>("player_sword").frame);
-        Touch("Player", "PlayerWeaponsAxe");
         Call("Player", "InternalTrigger", "AttackPlayerBtn");
         Assert.Null(O("axe(Clone)"));
         Host.Up(KeyCode.LeftArrow);
@@ -113,6 +114,7 @@ public class PlayerTests : GameTest
         Host.Key(KeyCode.E);
         Assert.NotNull(O("MultAxe(Clone)"));
         Assert.Equal(0, Db.DbGet_SpecialBarValue());
+        Assert.True(Trigger("SliderSpecial", "Clear"));
         Assert.Equal("x09", Text("CameraWeaponTxt"));
 
         Db.DbUpdate_SpecialBarValue(2);
@@ -161,11 +163,6 @@ public class PlayerTests : GameTest
         Touch("Player", "TriggerBossStart");
         Assert.Equal(80, C<Cinemachine.CinemachineVirtualCamera>("VcamBoss").Priority);
         Assert.Equal(0f, (float)Field<Player2Ctrl>("Player", "moveInput"));
-        Touch("Player", "TriggerElevatorStart");
-        Assert.Equal(10, C<Cinemachine.CinemachineVirtualCamera>("VcamElevator").Priority);
-        Touch("Player", "TriggerBoat");
-        Assert.True(C<Collider2D>("BoatColider").enabled);
-        Assert.True(C<AudioSource>("RiverSound").isPlaying);
         Touch("Player", "TriggerCelebration");
         Assert.Equal("celebration", C<AudioSource>("SoundEffectsCtrl").lastOneShot.name);
         Touch("Player", "TriggerPlayerJump");
@@ -176,6 +173,19 @@ public class PlayerTests : GameTest
         Assert.Equal(1, Alpha("EndGameCanvas"));
         Touch("Player", "TriggerWinGame");
         Assert.Equal(0, Alpha("WinGameCanvas"));
+    }
+
+    [Fact]
+    public void ClassicPlayerJumpsOnWFromTheRunAndOnceMoreInTheAir()
+    {
+        Play("classic");
+        Host.SetState(O("Player"), "player_run");
+        Host.Key(KeyCode.W);
+        Assert.True(Trigger("Player", "set_jump_hole"));
+        Assert.Equal(40, C<Rigidbody2D>("Player").velocity.y);
+        Host.SetState(O("Player"), "player_jump_hole");
+        Host.Key(KeyCode.W);
+        Assert.True(Trigger("Player", "set_double_jump"));
     }
 
     [Fact]

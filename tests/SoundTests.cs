@@ -5,6 +5,9 @@ public class SoundTests : GameTest
 {
     static AudioSource Source(string name) { return C<AudioSource>(name); }
 
+    /// <summary>The last effect as heard: source volume times one-shot scale.</summary>
+    static float Effect() { return Source("SoundEffectsCtrl").volume * Source("SoundEffectsCtrl").lastOneShotVolume; }
+
     [Fact]
     public void EffectsPlayAtTheStoredLevelTimesTheClipFactorAndNotAtZero()
     {
@@ -12,9 +15,10 @@ public class SoundTests : GameTest
         Db.DbUpdate_SoundEffectEnable(0.5f);
         Host.Key(KeyCode.W);
         Assert.Equal("jump", Source("SoundEffectsCtrl").lastOneShot.name);
-        Assert.Equal(0.3f, Source("SoundEffectsCtrl").lastOneShotVolume, 4);
+        Assert.Equal(0.3f, Effect(), 4);
+        Call("Canvas", "SoundEffectsCtrlSlide", "0.25");
         Call("Catapult", "SetAttackOk");
-        Assert.Equal(0.2f, Source("SoundEffectsCtrl").lastOneShotVolume, 4);
+        Assert.Equal(0.25f * 0.4f, Effect(), 4);
         int played = Source("SoundEffectsCtrl").oneShots;
         Db.DbUpdate_SoundEffectEnable(0f);
         Touch("Player", "TriggerCelebration");
@@ -27,11 +31,14 @@ public class SoundTests : GameTest
     {
         Load("phase1");
         Assert.Equal(0.5f, Source("SoundTrackCtrl").volume);
+        Assert.True(Source("SoundTrackCtrl").isPlaying);
+        Host.Run(1f);
         Host.Key(KeyCode.Space);
+        Host.Run(28.5f);
+        Assert.Equal("Soundtrack_Intro", Source("SoundTrackCtrl").clip.name);
+        Host.Run(0.5f);
         Assert.Equal("Soundtrack_Prepare", Source("SoundTrackCtrl").clip.name);
-        Host.Run(1.9f);
-        Assert.Equal("Soundtrack_Prepare", Source("SoundTrackCtrl").clip.name);
-        Host.Run(0.2f);
+        Host.Run(30f);
         Assert.Equal("Soundtrack_Play", Source("SoundTrackCtrl").clip.name);
         Touch("Player", "TriggerInitCanvas");
         Host.Run(1.1f);
@@ -54,6 +61,7 @@ public class SoundTests : GameTest
     {
         Play();
         Assert.Equal(0.4f, Source("RiverSound").volume, 4);
+        Assert.False(Source("RiverSound").isPlaying);
         EventManager.TriggerEvent("InternalBoatStart");
         Assert.True(Source("RiverSound").isPlaying);
         EventManager.TriggerEvent("InternalBoatEnd");
@@ -66,6 +74,7 @@ public class SoundTests : GameTest
     public void MapMusicAndAmbientShareTheStoredVolume()
     {
         Load("map1");
+        Assert.True(Source("AmbientSoundCtrl").isPlaying);
         Assert.Equal(0.5f, Source("AmbientSoundCtrl").volume);
         Call("MapCanvas", "SoundTrackCtrlSlide", "0.25");
         Assert.Equal(0.25f, Source("AmbientSoundCtrl").volume);
