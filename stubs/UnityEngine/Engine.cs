@@ -284,7 +284,7 @@ namespace UnityEngine
             try
             {
                 time += FrameTime * Time.timeScale;
-                foreach (AudioSource s in scene.ToList().SelectMany(g => g.components.OfType<AudioSource>().ToList())) s.Advance(FrameTime);
+                foreach (AudioSource s in scene.SelectMany(g => g.components).OfType<AudioSource>()) s.Advance(FrameTime);
                 foreach (Component c in pendingStart.ToList())
                 {
                     if (c.destroyed) { pendingStart.Remove(c); continue; }
