@@ -97,9 +97,16 @@ public static class Scenes
         Prefab("prefabs/pike", go => Projectile(go, 10f));
         Prefab("prefabs/Pickaxe_Player", go => Projectile(go, 10f));
         Prefab("prefabs/Crossbow_Player", go => Projectile(go, 15f));
-        foreach (string mult in new[] { "MultAxe", "MultSword", "MultCrossbow", "MultPickaxe", "MultPike" })
+        // Each Multi attack flies like its single weapon; the child's name is the one the enemies check.
+        foreach (var (mult, part, speed) in new[] { ("MultAxe", "axe_special1(Clone)", 10f), ("MultSword", "special_sword", 10f),
+            ("MultCrossbow", "crossbow_special1(Clone)", 15f), ("MultPickaxe", "pickaxe_special1(Clone)", 10f), ("MultPike", "pike_special1(Clone)", 10f) })
         {
-            Prefab("prefabs/" + mult, go => go.AddComponent<WeaponSpecialCtrl>());
+            Prefab("prefabs/" + mult, go =>
+            {
+                go.AddComponent<WeaponSpecialCtrl>();
+                Projectile(go, speed);
+                Zone(part, go);
+            });
         }
         Thrown("prefabs/Pickaxe", new Vector2(-8, 6));
     }

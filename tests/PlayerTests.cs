@@ -113,6 +113,13 @@ public class PlayerTests : GameTest
         Db.DbUpdate_SpecialBarValue(1);
         Host.Key(KeyCode.E);
         Assert.NotNull(O("MultAxe(Clone)"));
+        Host.Run(0.5f);
+        Assert.Equal(5.2f, O("axe_special1(Clone)").transform.position.x, 3);
+        Touch("axe_special1(Clone)", "Pikeman");
+        Assert.True(Trigger("Pikeman", "set_kill"));
+        Assert.Equal(12, O("Pikeman").layer);
+        Host.Frame();
+        Assert.Equal(1, Count("coin(Clone)"));
         Assert.Equal(0, Db.DbGet_SpecialBarValue());
         Assert.True(Trigger("SliderSpecial", "Clear"));
         Assert.Equal("x09", Text("CameraWeaponTxt"));

@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static string sceneName = "";
         internal static string levelToLoad;
         internal static bool building, inFrame;
+        static bool freshScene;
         internal static int frame;
         internal static double time;
         static readonly List<Component> pendingStart = new List<Component>();
@@ -146,14 +147,27 @@ namespace UnityEngine
 
         internal static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            GameObject clone = new GameObject(original.name + "(Clone)", false);
+            GameObject clone = Copy(original, original.name + "(Clone)");
+            clone.transform.position = position;
+            clone.transform.rotation = rotation;
+            Activate(clone);
+            return clone;
+        }
+
+        /// <summary>A scene copy of the object and its children, with their components, names, layers and local positions.</summary>
+        static GameObject Copy(GameObject original, string name)
+        {
+            GameObject clone = new GameObject(name, false);
             clone.layer = original.layer;
             clone.active = original.active;
             clone.transform.localScale = original.transform.localScale;
-            clone.transform.position = position;
-            clone.transform.rotation = rotation;
             foreach (Component c in original.components.Skip(1).ToArray()) c.CloneFor(clone);
-            if (clone.activeInHierarchy) WakeAll(clone);
+            foreach (Transform child in original.transform.children)
+            {
+                Transform part = Copy(child.gameObject, child.gameObject.name).transform;
+                part.parent = clone.transform;
+                part.local = child.local;
+            }
             return clone;
         }
 
@@ -257,6 +271,7 @@ namespace UnityEngine
             {
                 if (!go.destroyed && go.activeInHierarchy) WakeAll(go);
             }
+            freshScene = true;
         }
 
         internal static void TearDown()
@@ -281,6 +296,7 @@ namespace UnityEngine
         internal static void Frame()
         {
             inFrame = true;
+            freshScene = false;
             try
             {
                 time += FrameTime * Time.timeScale;
@@ -351,6 +367,8 @@ namespace UnityEngine
 
         internal static void Quit()
         {
+            // Unity's player runs a loaded scene's first frame before it can quit.
+            if (freshScene) Frame();
             foreach (Component c in scene.ToList().SelectMany(g => g.components.ToArray()).ToList())
             {
                 if (!c.destroyed && c.gameObject.activeInHierarchy) Send(c, "OnApplicationQuit");

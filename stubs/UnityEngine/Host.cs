@@ -132,7 +132,7 @@ namespace UnityEngine
             a.state = state;
         }
 
-        /// <summary>OnApplicationQuit on every object, then the scene is torn down.</summary>
+        /// <summary>The loaded scene's first frame if none has run, OnApplicationQuit on every object, then the scene is torn down.</summary>
         public static void Quit() { Engine.Quit(); }
 
         /// <summary>Tears the scene down and starts the clock, input, prefs and errors afresh.</summary>

@@ -123,7 +123,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        Vector3 local;
+        internal Vector3 local;
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         public Quaternion rotation { get; set; }
@@ -145,6 +145,10 @@ namespace UnityEngine
                 parentTransform = value;
                 value?.children.Add(this);
                 position = world;
+                // A child given to a Resources placeholder is part of that prefab, as Unity saves it in the asset.
+                if (value == null || !value.gameObject.template || gameObject.template) return;
+                gameObject.template = true;
+                Engine.scene.Remove(gameObject);
             }
         }
 
