@@ -70,7 +70,7 @@ public class Database : MonoBehaviour
 
     void OnDestroy() 
     {
-        server.Dispose();
+        if (server != null) server.Dispose();
     }
 
     void OnApplicationQuit() 

@@ -125,6 +125,7 @@ public class Player2Ctrl : InternalTriggerBasePersonas
                 this.myAnimator.SetTrigger("set_kill");
                 // Layer 9 is the same layer used while invincible after a hit.
                 gameObject.layer = 9;
+                CancelInvoke("InvensibleTimer");
                 break;
             case "StartAnimationShiledInit":
                 if (this.isAlive)

@@ -90,6 +90,7 @@ public class PlayerCtrl : InternalTriggerBasePersonas
                 myAnimator.SetTrigger("set_shield_end");
                 myAnimator.SetTrigger("set_kill_front");
                 this.gameObject.layer = 9;
+                CancelInvoke("InvensibleTimer");
                 break;
 
             case "PlayerJumpWallProcess":
@@ -261,7 +262,7 @@ public class PlayerCtrl : InternalTriggerBasePersonas
         WeaponCrossbow = GameObject.Find("player_crossbow");
 
         #if UNITY_EDITOR
-            if(rb == null)
+            if(CheckGround == null || WeaponAxe == null || WeaponSword == null || WeaponPike == null || WeaponPickaxe == null || WeaponCrossbow == null)
             {
                 Debug.LogError("ERROR GameObject.Find");
             }
